@@ -38,9 +38,15 @@ public class GameController : MonoBehaviour
 
             StartGame();
 
-            // Polls every 0.01 seconds and only leaves once gameState is no longer Playing.
+            // Checks the win every 0.01 seconds and only leaves once gameState is no longer Playing.
             while (gameState == GameState.Playing)
             {
+                win.Check();
+                if (win.finishGame)
+                {
+                    menu.SetFinishGame(win.playerOneWin, win.playerTwoWin);
+                    gameState = win.playerOneWin ? GameState.Won : GameState.Lost;
+                }
                 yield return new WaitForSeconds(0.01f);
             }
         }

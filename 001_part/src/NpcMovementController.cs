@@ -18,5 +18,6 @@ public class NpcMovementController : MonoBehaviour
 
     public void MakeMeLaugh()
     {
+        OnDeath(null);
     }
 }

@@ -15,13 +15,13 @@ public class WinCondition : MonoBehaviour
     public bool playerTwoWin;
     public bool finishGame;
 
-    //a function  that checks if there's an object named gameObjectNamePlayerOne
+    //a function  that checks if the object named gameObjectNamePlayerOne is gone
     public void Check()
     {
         // Find only returns active objects, so a player deactivated by KillPlayer is not found
         // here.
         GameObject go = GameObject.Find(gameObjectNamePlayerOne);
-        if (go != null)
+        if (go == null)
         {
             TriggerWinScreen();
         }
