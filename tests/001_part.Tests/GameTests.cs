@@ -1,32 +1,9 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-/// <summary>Plays the program's own scenes with typed commands and reads what it prints.</summary>
-public class GameTests
+/// <summary>Plays the jobs with typed commands and reads what they print.</summary>
+public class GameTests : Session
 {
-    readonly StringWriter output = new StringWriter();
-
-    public GameTests()
-    {
-        Console.SetOut(output);
-        WinCondition.ResetValues();
-        Scenes.Begin();
-    }
-
-    /// <summary>Types the lines and gives what was printed since the last call.</summary>
-    string Play(params string[] lines)
-    {
-        foreach (string line in lines)
-            Engine.Do(line);
-        string printed = output.ToString();
-        output.GetStringBuilder().Clear();
-        return printed;
-    }
-
     string StartRound() => Play("send MainMenu StartGame", "send Tutorial StartGame", "wait 5.02");
 
     [Fact]

@@ -1,34 +1,13 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
-/// <summary>Plays the program's own scenes with typed commands and reads what it prints.</summary>
-public class GameTests
+/// <summary>Plays the jobs with typed commands and reads what they print.</summary>
+public class GameTests : Session
 {
     const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-    readonly StringWriter output = new StringWriter();
-
-    public GameTests()
-    {
-        Console.SetOut(output);
-        WinCondition.ResetValues();
-        Scenes.Begin();
-    }
-
-    /// <summary>Types the lines and gives what was printed since the last call.</summary>
-    string Play(params string[] lines)
-    {
-        foreach (string line in lines)
-            Engine.Do(line);
-        string printed = output.ToString();
-        output.GetStringBuilder().Clear();
-        return printed;
-    }
 
     string StartRound() => Play("send MainMenu StartGame", "wait 3.02");
 
