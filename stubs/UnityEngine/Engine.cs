@@ -185,7 +185,7 @@ public static class Engine
     {
         foreach (MonoBehaviour behaviour in Active<MonoBehaviour>())
         {
-            if (behaviour.gameObject.activeInHierarchy)
+            if (behaviour.started && behaviour.gameObject.activeInHierarchy)
                 Call(behaviour, method);
         }
     }

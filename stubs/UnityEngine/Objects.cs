@@ -30,8 +30,6 @@ public class GameObject : Object
         Engine.objects.Add(this);
     }
 
-    public bool activeSelf => active;
-
     public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
     public void SetActive(bool value)
