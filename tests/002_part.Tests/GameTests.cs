@@ -70,6 +70,7 @@ public class GameTests : Session
         Place("Player", 15, 15);
         Assert.Equal("", Play("key Q", "wait 2"));
         Place("Npc1", 16, 15);
+        Place("Npc2", 17, 15);
         Assert.Equal("", Play("key Q", "wait 1.46"));
         Assert.StartsWith("Npc1 plays laugh\nlog: audio source playing\nDialog1 shown\nNpc1 plays animation Death\n", Play("wait 0.04"));
         Assert.Equal("Npc1 hidden\nBodyCount text: 1\n", Play("wait 1.04"));
