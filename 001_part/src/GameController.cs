@@ -26,7 +26,7 @@ public class GameController : MonoBehaviour
     /// </summary>
     IEnumerator Start()
     {
-        while (gameState != GameState.Won || gameState != GameState.Lost)
+        while (gameState != GameState.Won && gameState != GameState.Lost)
         {
             gameState = GameState.Start;
             DisplayStart();
@@ -55,7 +55,7 @@ public class GameController : MonoBehaviour
     private void DisplayStart()
     {
         StartMainMenu();
-        // Cleared each round so a finished result does not carry into the next round.
+        // Cleared when the round starts, so no earlier result ends it at once.
         win.finishGame = false;
     }
 

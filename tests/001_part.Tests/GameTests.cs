@@ -49,14 +49,11 @@ public class GameTests : Session
     }
 
     [Fact]
-    public void PlayerTwoWinsWhenPlayerOneIsHitAndTheNextRoundStarts()
+    public void PlayerTwoWinsWhenPlayerOneIsHitAndTheRoundEnds()
     {
         StartRound();
-        Play("send Npc1 OnDeath");
         Assert.Equal("Player hidden\nMenu text: Player Two Wins!\n", Play("send Player OnPlayerHit"));
-        Assert.EndsWith("log: round started\nNpc1 shown\nPlayer shown\n", Play("wait 5.04"));
-        Assert.Equal("Player hidden\n", Play("send Player OnPlayerHit"));
-        Assert.EndsWith("log: round started\nPlayer shown\n", Play("wait 5.04"));
+        Assert.Equal("", Play("wait 5.04"));
     }
 
     [Fact]
