@@ -28,9 +28,8 @@ public class NpcMovementController : MonoBehaviour
     {
         rb = GetComponent<Rigidbody>();
         _patrolPoints = GetAllPatrolPoints();
-        GameObject destination = PickRandomPatrolPoint();
-        transform.LookAt(destination.transform);
-        _destination = destination;
+        _destination = PickRandomPatrolPoint();
+        transform.LookAt(_destination.transform);
         this.audioSource = GetComponent<AudioSource>();
     }
 
@@ -111,7 +110,7 @@ public class NpcMovementController : MonoBehaviour
         GetComponent<Animation>().Play("Death");
         // The one-second delay lets the death animation and sound play before the object is
         // hidden.
-        base.Invoke("KillNPC", 1f);
+        Invoke("KillNPC", 1f);
     }
 
     public void KillNPC()
